@@ -1,0 +1,369 @@
+using dorbenor.timetracking.Core;
+using Soneta.Business;
+using Soneta.Kadry;
+using Soneta.Kalend;
+using Soneta.Types;
+using System;
+using System.Collections.Generic;
+
+namespace dorbenor.timetracking
+{
+    public class WnioskiNetParams : ContextBase
+    {
+        #region Constructor/Destructor
+
+        public WnioskiNetParams(Context context)
+            : base(context)
+        {
+            Date dateTime = (base.Context.Contains(typeof(ActualDate)) ? ((ActualDate)base.Context[typeof(ActualDate)]).Actual : Date.Today);
+            this.Okres = FromTo.Year(dateTime.Year);
+            this.Ostatni = false;
+
+            Load();
+        }
+
+        #endregion
+
+        #region Properties
+
+        [Caption("Okres")]
+        public FromTo Okres
+        {
+            get
+            {
+                if (!base.Context.Contains(typeof(FromTo)))
+                {
+                    return FromTo.Empty;
+                }
+                return (FromTo)this.Context[typeof(FromTo)];
+            }
+            set
+            {
+                base.Context[typeof(FromTo)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Pracownik")]
+        public Pracownik Pracownik
+        {
+            get
+            {
+                Pracownik result;
+                if (!base.Context.Contains(typeof(Pracownik)))
+                {
+                    result = (Pracownik)null;
+                }
+                else
+                {
+                    result = (Pracownik)this.Context[typeof(Pracownik)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(Pracownik)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Pracownik")]
+        public Pracownik PracownikCr
+        {
+            get
+            {
+                Pracownik result;
+                if (!base.Context.Contains(typeof(Pracownik)))
+                {
+                    result = (Pracownik)null;
+                }
+                else
+                {
+                    result = (Pracownik)this.Context[typeof(Pracownik)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(Pracownik)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Definicja")]
+        public DefinicjaBadaniaLekarskiego DefinicjaBadaniaLekarskiego
+        {
+            get
+            {
+                DefinicjaBadaniaLekarskiego result;
+                if (!base.Context.Contains(typeof(DefinicjaBadaniaLekarskiego)))
+                {
+                    result = (DefinicjaBadaniaLekarskiego)null;
+                }
+                else
+                {
+                    result = (DefinicjaBadaniaLekarskiego)this.Context[typeof(DefinicjaBadaniaLekarskiego)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(DefinicjaBadaniaLekarskiego)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Definicja")]
+        public Soneta.Kalend.DefinicjaLimitu DefinicjaLimitu
+        {
+            get
+            {
+                Soneta.Kalend.DefinicjaLimitu result;
+                if (!base.Context.Contains(typeof(Soneta.Kalend.DefinicjaLimitu)))
+                {
+                    result = (Soneta.Kalend.DefinicjaLimitu)null;
+                }
+                else
+                {
+                    result = (Soneta.Kalend.DefinicjaLimitu)this.Context[typeof(Soneta.Kalend.DefinicjaLimitu)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(Soneta.Kalend.DefinicjaLimitu)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Tylko ostatni")]
+        public bool Ostatni
+        {
+            get
+            {
+                bool result;
+                if (!base.Context.Contains(typeof(bool)))
+                {
+                    result = false;
+                }
+                else
+                {
+                    result = (bool)this.Context[typeof(bool)];
+                }
+                return result;
+            }
+            set
+            {
+                _ostatni = value;
+                this.Context[typeof(bool)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Stan na dzień")]
+        public Date Dzien
+        {
+            get
+            {
+                Date result;
+                if (!base.Context.Contains(typeof(Date)))
+                {
+                    result = Date.Today;
+                }
+                else
+                {
+                    result = (Date)this.Context[typeof(Date)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(Date)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Definicja")]
+        public Soneta.Kalend.DefinicjaNieobecnosci DefinicjaNieobecnosci
+        {
+            get
+            {
+                Soneta.Kalend.DefinicjaNieobecnosci result;
+                if (!base.Context.Contains(typeof(Soneta.Kalend.DefinicjaNieobecnosci)))
+                {
+                    result = (Soneta.Kalend.DefinicjaNieobecnosci)null;
+                }
+                else
+                {
+                    result = (Soneta.Kalend.DefinicjaNieobecnosci)this.Context[typeof(Soneta.Kalend.DefinicjaNieobecnosci)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(Soneta.Kalend.DefinicjaNieobecnosci)] = value;
+                this.Save();
+            }
+        }
+
+        [Caption("Definicja")]
+        public DefinicjaSzkoleniaBHP DefinicjaSzkoleniaBHP
+        {
+            get
+            {
+                DefinicjaSzkoleniaBHP result;
+                if (!base.Context.Contains(typeof(DefinicjaSzkoleniaBHP)))
+                {
+                    result = (DefinicjaSzkoleniaBHP)null;
+                }
+                else
+                {
+                    result = (DefinicjaSzkoleniaBHP)this.Context[typeof(DefinicjaSzkoleniaBHP)];
+                }
+                return result;
+            }
+            set
+            {
+                this.Context[typeof(DefinicjaSzkoleniaBHP)] = value;
+                this.Save();
+            }
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public object GetListPracownik()
+        {
+            List<Pracownik> queryList = new List<Pracownik>();
+
+            var user = base.Session.Login.WebUserInstance;
+
+
+            Pracownik pracownikUser = (Pracownik)user.Host;
+
+            Pracownik pracownik = base.Session.GetKadry().Pracownicy[pracownikUser.ID];
+
+
+            if (pracownik != null)
+            {
+                var strDorbenor = base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury();
+
+                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik,strDorbenor));
+            }
+
+            var lup = new Soneta.Business.LookupInfo.EnumerableItem("T", queryList, "Kod");
+            lup.ComboBox = false;
+
+            return lup;
+        }
+
+        public object GetListPracownikCr()
+        {
+            List<Pracownik> queryList = new List<Pracownik>();
+
+            var user = base.Session.Login.WebUserInstance;
+
+
+            Pracownik pracownikUser = (Pracownik)user.Host;
+
+            Pracownik pracownik = base.Session.GetKadry().Pracownicy[pracownikUser.ID];
+
+            if (pracownik != null)
+            {
+                var strDorbenor = base.Session.TimeTrackingCoreConfig().StrukturaCr ? 
+                    Enums.TypStruktury.Crédito : base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury() ;
+
+                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik, strDorbenor));
+            }
+
+            var lup = new Soneta.Business.LookupInfo.EnumerableItem("T", queryList, "Kod");
+            lup.ComboBox = false;
+
+            return lup;
+        }
+
+        public object GetListDefinicjaBadaniaLekarskiego()
+        {
+
+            RowCondition rc = new Soneta.Business.FieldCondition.Equal("Blokada", false);
+
+            return base.Context.GetKadry().DefBadanLek.WgNazwy[rc].CreateView();
+        }
+
+        public object GetListDefinicjaLimitu()
+        {
+
+            RowCondition rc = new Soneta.Business.FieldCondition.Equal("Blokada", false);
+
+            return base.Context.GetKalend().DefinicjeLimitow.WgNazwy[rc].CreateView();
+        }
+
+        public object GetListDefinicjaNieobecnosci()
+        {
+            return Soneta.Kalend.DefNieobecnosci.AktywneDefinicje(base.Context);
+        }
+
+        public object GetListDefinicjaSzkoleniaBHP()
+        {
+
+            RowCondition rc = new Soneta.Business.FieldCondition.Equal("Blokada", false);
+
+            return base.Context.GetKadry().DefSzkolenBHP.WgNazwy[rc].CreateView();
+        }
+
+        public bool IsReadOnlyOkres()
+        {
+            return _ostatni;
+        }
+
+        public bool IsReadOnlyDzien()
+        {
+            return !_ostatni;
+        }
+
+        #endregion
+
+        #region Private fields
+
+        private const string Key = "KierownikNetInfoPracownicyParams";
+        private bool _ostatni = true;
+
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Wczytanie ustawień
+        /// </summary>
+        protected void Load()
+        {
+            base.SetContext(typeof(FromTo), this.Context.LoadProperty<FromTo>(this, "Okres", Key, FromTo.Month(Date.Today)));
+            base.SetContext(typeof(Pracownik), this.Context.LoadProperty(this, "Pracownik", Key));
+            base.SetContext(typeof(Pracownik), this.Context.LoadProperty(this, "PracownikCr", Key));
+            base.SetContext(typeof(DefinicjaBadaniaLekarskiego), this.Context.LoadProperty(this, "DefinicjaBadaniaLekarskiego", Key));
+            base.SetContext(typeof(Soneta.Kalend.DefinicjaLimitu), this.Context.LoadProperty(this, "DefinicjaLimitu", Key));
+            base.SetContext(typeof(bool), this.Context.LoadProperty(this, "Ostatni", Key));
+            base.SetContext(typeof(Date), this.Context.LoadProperty(this, "Dzien", Key));
+            base.SetContext(typeof(Soneta.Kalend.DefinicjaNieobecnosci), this.Context.LoadProperty(this, "DefinicjaNieobecnosci", Key));
+            base.SetContext(typeof(DefinicjaSzkoleniaBHP), this.Context.LoadProperty(this, "DefinicjaSzkoleniaBHP", Key));
+        }
+
+        /// <summary>
+        /// Zapis ustawień
+        /// </summary>
+        protected void Save()
+        {
+            this.Context.SaveProperty(this, "Okres", Key);
+            this.Context.SaveProperty(this, "Pracownik", Key);
+            this.Context.SaveProperty(this, "PracownikCr", Key);
+            this.Context.SaveProperty(this, "DefinicjaBadaniaLekarskiego", Key);
+            this.Context.SaveProperty(this, "DefinicjaLimitu", Key);
+            this.Context.SaveProperty(this, "Ostatni", Key);
+            this.Context.SaveProperty(this, "Dzien", Key);
+            this.Context.SaveProperty(this, "DefinicjaNieobecnosci", Key);
+            this.Context.SaveProperty(this, "DefinicjaSzkoleniaBHP", Key);
+        }
+
+        #endregion
+    }
+}
