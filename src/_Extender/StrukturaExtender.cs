@@ -44,7 +44,7 @@ public class StrukturaExtender
 
     public ViewInfo ViewDzial()
     {
-        return GenereteView(TypStruktury.Wartosc);
+        return GenereteView(TypStruktury.Dzialy);
     }
 
     public static bool IsVisibilityDzial(Context context)
@@ -88,7 +88,7 @@ public class StrukturaExtender
             case TypStruktury.HR:
                 list.Add(new NewRowAttribute(typeof(StrukturaWniosekKierownikHr)));
                 break;
-            case TypStruktury.Wartosc:
+            case TypStruktury.Dzialy:
                 list.Add(new NewRowAttribute(typeof(StrukturaWniosekDzial)));
                 break;
             default:

@@ -272,7 +272,7 @@ namespace dorbenor.timetracking
             if (pracownik != null)
             {
                 var strDorbenor = base.Session.TimeTrackingCoreConfig().StrukturaCr ? 
-                    Enums.TypStruktury.Crédito : base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury() ;
+                    Enums.TypStruktury.CR : base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury() ;
 
                 queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik, strDorbenor));
             }

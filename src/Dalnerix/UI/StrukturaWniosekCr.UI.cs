@@ -68,11 +68,11 @@ namespace dorbenor.timetracking.General
 
             if (pars.Pracownik == null)
             {
-                return ioc.StrukturyWniosek.WgTypStruktury[Enums.TypStruktury.Crédito].CreateView();
+                return ioc.StrukturyWniosek.WgTypStruktury[Enums.TypStruktury.CR].CreateView();
             }
             else
             {
-                return ioc.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, Enums.TypStruktury.Crédito].CreateView();
+                return ioc.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, Enums.TypStruktury.CR].CreateView();
             }
         }
 

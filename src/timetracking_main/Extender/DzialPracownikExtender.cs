@@ -52,12 +52,12 @@ namespace dorbenor.timetracking.Extender
         public class Params : ContextBase
         {
 
-            private KonfiguracjaUI _dzial;
+            private Dzial _dzial;
 
             public Params(Context context) : base(context) { }
 
             [Caption("Okres")]
-            public KonfiguracjaUI Dzial
+            public Dzial Dzial
             {
                 get
                 {

@@ -34,8 +34,8 @@ namespace dorbenor.timetracking.General
         {
             var mtb = TimeTrackingCoreModule.GetInstance(pars.Session);
             if (pars.Pracownik == null)
-                return mtb.StrukturyWniosek.WgTypStruktury[TypStruktury.Hr].CreateView();
-            return mtb.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, TypStruktury.Hr].CreateView();
+                return mtb.StrukturyWniosek.WgTypStruktury[TypStruktury.HR].CreateView();
+            return mtb.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, TypStruktury.HR].CreateView();
         }
 
         public NewRowAttribute[] NewRowAttrs(WParams pars)

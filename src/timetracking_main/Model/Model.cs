@@ -1,0 +1,10 @@
+namespace dorbenor.timetracking.Model
+{
+    public interface IWniosek
+    {
+    }
+
+    public class KonfiguracjaUI
+    {
+    }
+}
