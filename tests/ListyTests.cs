@@ -37,6 +37,8 @@ namespace dorbenor.timetracking.Tests
             Assert.Equal("OLA", Lista(pars.GetListPracownikCr()));
             h.Config.TypStruktury = TypStrukturyUI.SDC;
             Assert.Equal("ANNA", Lista(pars.GetListPracownik()));
+            h.Login.WebUserInstance = new WebUser(null);
+            Assert.Equal(("", ""), (Lista(pars.GetListPracownik()), Lista(pars.GetListPracownikCr())));
         }
 
         [Fact]

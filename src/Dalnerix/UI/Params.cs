@@ -242,7 +242,7 @@ namespace dorbenor.timetracking
 
             Pracownik pracownikUser = (Pracownik)user.Host;
 
-            Pracownik pracownik = base.Session.GetKadry().Pracownicy[pracownikUser.ID];
+            Pracownik pracownik = pracownikUser == null ? null : base.Session.GetKadry().Pracownicy[pracownikUser.ID];
 
 
             if (pracownik != null)
@@ -267,7 +267,7 @@ namespace dorbenor.timetracking
 
             Pracownik pracownikUser = (Pracownik)user.Host;
 
-            Pracownik pracownik = base.Session.GetKadry().Pracownicy[pracownikUser.ID];
+            Pracownik pracownik = pracownikUser == null ? null : base.Session.GetKadry().Pracownicy[pracownikUser.ID];
 
             if (pracownik != null)
             {
@@ -343,6 +343,7 @@ namespace dorbenor.timetracking
             base.SetContext(typeof(DefinicjaBadaniaLekarskiego), this.Context.LoadProperty(this, "DefinicjaBadaniaLekarskiego", Key));
             base.SetContext(typeof(Soneta.Kalend.DefinicjaLimitu), this.Context.LoadProperty(this, "DefinicjaLimitu", Key));
             base.SetContext(typeof(bool), this.Context.LoadProperty(this, "Ostatni", Key));
+            _ostatni = this.Ostatni;
             base.SetContext(typeof(Date), this.Context.LoadProperty(this, "Dzien", Key));
             base.SetContext(typeof(Soneta.Kalend.DefinicjaNieobecnosci), this.Context.LoadProperty(this, "DefinicjaNieobecnosci", Key));
             base.SetContext(typeof(DefinicjaSzkoleniaBHP), this.Context.LoadProperty(this, "DefinicjaSzkoleniaBHP", Key));
