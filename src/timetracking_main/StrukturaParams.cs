@@ -27,16 +27,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Pracownik result;
                 if (!base.Context.Contains(typeof(Pracownik)))
                 {
-                    result = (Pracownik)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Pracownik)this.Context[typeof(Pracownik)];
-                }
-                return result;
+                return (Pracownik)this.Context[typeof(Pracownik)];
             }
             set
             {
@@ -50,16 +45,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Enums.TypStruktury result;
                 if (!base.Context.Contains(typeof(Enums.TypStruktury)))
                 {
-                    result = Enums.TypStruktury.NadglownaStruktura;
+                    return Enums.TypStruktury.NadglownaStruktura;
                 }
-                else
-                {
-                    result = (Enums.TypStruktury)this.Context[typeof(Enums.TypStruktury)];
-                }
-                return result;
+                return (Enums.TypStruktury)this.Context[typeof(Enums.TypStruktury)];
             }
             set
             {

@@ -49,16 +49,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Pracownik result;
                 if (!base.Context.Contains(typeof(Pracownik)))
                 {
-                    result = (Pracownik)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Pracownik)this.Context[typeof(Pracownik)];
-                }
-                return result;
+                return (Pracownik)this.Context[typeof(Pracownik)];
             }
             set
             {
@@ -72,16 +67,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Pracownik result;
                 if (!base.Context.Contains(typeof(Pracownik)))
                 {
-                    result = (Pracownik)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Pracownik)this.Context[typeof(Pracownik)];
-                }
-                return result;
+                return (Pracownik)this.Context[typeof(Pracownik)];
             }
             set
             {
@@ -95,16 +85,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                DefinicjaBadaniaLekarskiego result;
                 if (!base.Context.Contains(typeof(DefinicjaBadaniaLekarskiego)))
                 {
-                    result = (DefinicjaBadaniaLekarskiego)null;
+                    return null;
                 }
-                else
-                {
-                    result = (DefinicjaBadaniaLekarskiego)this.Context[typeof(DefinicjaBadaniaLekarskiego)];
-                }
-                return result;
+                return (DefinicjaBadaniaLekarskiego)this.Context[typeof(DefinicjaBadaniaLekarskiego)];
             }
             set
             {
@@ -118,16 +103,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Soneta.Kalend.DefinicjaLimitu result;
                 if (!base.Context.Contains(typeof(Soneta.Kalend.DefinicjaLimitu)))
                 {
-                    result = (Soneta.Kalend.DefinicjaLimitu)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Soneta.Kalend.DefinicjaLimitu)this.Context[typeof(Soneta.Kalend.DefinicjaLimitu)];
-                }
-                return result;
+                return (Soneta.Kalend.DefinicjaLimitu)this.Context[typeof(Soneta.Kalend.DefinicjaLimitu)];
             }
             set
             {
@@ -141,16 +121,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                bool result;
                 if (!base.Context.Contains(typeof(bool)))
                 {
-                    result = false;
+                    return false;
                 }
-                else
-                {
-                    result = (bool)this.Context[typeof(bool)];
-                }
-                return result;
+                return (bool)this.Context[typeof(bool)];
             }
             set
             {
@@ -165,16 +140,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Date result;
                 if (!base.Context.Contains(typeof(Date)))
                 {
-                    result = Date.Today;
+                    return Date.Today;
                 }
-                else
-                {
-                    result = (Date)this.Context[typeof(Date)];
-                }
-                return result;
+                return (Date)this.Context[typeof(Date)];
             }
             set
             {
@@ -188,16 +158,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Soneta.Kalend.DefinicjaNieobecnosci result;
                 if (!base.Context.Contains(typeof(Soneta.Kalend.DefinicjaNieobecnosci)))
                 {
-                    result = (Soneta.Kalend.DefinicjaNieobecnosci)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Soneta.Kalend.DefinicjaNieobecnosci)this.Context[typeof(Soneta.Kalend.DefinicjaNieobecnosci)];
-                }
-                return result;
+                return (Soneta.Kalend.DefinicjaNieobecnosci)this.Context[typeof(Soneta.Kalend.DefinicjaNieobecnosci)];
             }
             set
             {
@@ -211,16 +176,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                DefinicjaSzkoleniaBHP result;
                 if (!base.Context.Contains(typeof(DefinicjaSzkoleniaBHP)))
                 {
-                    result = (DefinicjaSzkoleniaBHP)null;
+                    return null;
                 }
-                else
-                {
-                    result = (DefinicjaSzkoleniaBHP)this.Context[typeof(DefinicjaSzkoleniaBHP)];
-                }
-                return result;
+                return (DefinicjaSzkoleniaBHP)this.Context[typeof(DefinicjaSzkoleniaBHP)];
             }
             set
             {
@@ -247,9 +207,9 @@ namespace dorbenor.timetracking
 
             if (pracownik != null)
             {
-                var strDorbenor = base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury();
+                var typStruktury = base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury();
 
-                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik,strDorbenor));
+                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik,typStruktury));
             }
 
             var lup = new Soneta.Business.LookupInfo.EnumerableItem("T", queryList, "Kod");
@@ -271,10 +231,10 @@ namespace dorbenor.timetracking
 
             if (pracownik != null)
             {
-                var strDorbenor = base.Session.TimeTrackingCoreConfig().StrukturaCr ? 
+                var typStruktury = base.Session.TimeTrackingCoreConfig().StrukturaCr ? 
                     Enums.TypStruktury.CR : base.Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury() ;
 
-                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik, strDorbenor));
+                queryList.AddRange(StrukturaWniosek.GetPodwładniKier(pracownik, typStruktury));
             }
 
             var lup = new Soneta.Business.LookupInfo.EnumerableItem("T", queryList, "Kod");

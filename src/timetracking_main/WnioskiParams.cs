@@ -46,16 +46,11 @@ namespace dorbenor.timetracking
         {
             get
             {
-                Pracownik result;
                 if (!base.Context.Contains(typeof(Pracownik)))
                 {
-                    result = (Pracownik)null;
+                    return null;
                 }
-                else
-                {
-                    result = (Pracownik)this.Context[typeof(Pracownik)];
-                }
-                return result;
+                return (Pracownik)this.Context[typeof(Pracownik)];
             }
             set
             {
