@@ -39,8 +39,7 @@ namespace dorbenor.timetracking.Extender
             result.CreateView += delegate (object _, CreateViewEventArgs args)
             {
                 TimeTrackingCoreModule mtb = TimeTrackingCoreModule.GetInstance(Session);
-                View<DefPracaZdalna> vw = mtb.DefPracyZdalnej.WgDefWniosku[Definicja].CreateView();
-                args.View = vw;
+                args.View = mtb.DefPracyZdalnej.WgDefWniosku[Definicja].CreateView();
             };
 
             return result;

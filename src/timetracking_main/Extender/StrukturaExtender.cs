@@ -17,17 +17,17 @@ public class StrukturaExtender
     public ViewInfo View()
     {
         var typStruktury = Session.TimeTrackingCoreConfig().TypStruktury.ToTypStruktury();
-        return GenereteView(typStruktury);
+        return GenerateView(typStruktury);
     }
 
     public ViewInfo ViewHR()
     {
-        return GenereteView(TypStruktury.HR);
+        return GenerateView(TypStruktury.HR);
     }
 
     public ViewInfo ViewCr()
     {
-        return GenereteView(TypStruktury.CR);
+        return GenerateView(TypStruktury.CR);
     }
 
     public static bool IsVisibilityHr(Context context)
@@ -44,7 +44,7 @@ public class StrukturaExtender
 
     public ViewInfo ViewDzial()
     {
-        return GenereteView(TypStruktury.Dzialy);
+        return GenerateView(TypStruktury.Dzialy);
     }
 
     public static bool IsVisibilityDzial(Context context)
@@ -53,7 +53,7 @@ public class StrukturaExtender
         return config.StrukturaDzial;
     }
 
-    private ViewInfo GenereteView(TypStruktury typStruktury)
+    private ViewInfo GenerateView(TypStruktury typStruktury)
     {
         ViewInfo info = new ViewInfo();
 

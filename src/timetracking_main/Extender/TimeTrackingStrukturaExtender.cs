@@ -40,9 +40,7 @@ public class TimeTrackingStrukturaExtender
         
         void CreateView(object _, CreateViewEventArgs args)
         {
-            var view = TimeTrackingCoreModule.GetInstance(Session).PoziomStruktury.CreateView();
-
-            args.View = view;
+            args.View = TimeTrackingCoreModule.GetInstance(Session).PoziomStruktury.CreateView();
         }
 
         info.CreateView += CreateView;

@@ -77,7 +77,7 @@ namespace dorbenor.timetracking.General
         {
             base.ResourceName = "AutoTaskLogClose";
             base.InitContext += AutoTaskSHCloseViewInfo_InitContext;
-            base.CreateView += new CreateViewEventHandler(this.AutoTaskSHCloseViewInfo_CreateView);
+            base.CreateView += this.AutoTaskSHCloseViewInfo_CreateView;
         }
 
         #endregion

@@ -77,7 +77,7 @@ namespace dorbenor.timetracking.General
         {
             base.ResourceName = "AutoTaskLogGen";
             base.InitContext += AutoTaskSHGenViewInfo_InitContext;
-            base.CreateView += new CreateViewEventHandler(this.AutoTaskSHGenViewInfo_CreateView);
+            base.CreateView += this.AutoTaskSHGenViewInfo_CreateView;
         }
 
         #endregion

@@ -31,8 +31,8 @@ namespace dorbenor.timetracking.General
         public StrukturaWniosekCrViewInfo()
         {
             base.ResourceName = "StrukturaWniosekCr";
-            base.InitContext += new ContextEventHandler(this.StrukturaWniosekCrViewInfo_InitContext);
-            base.CreateView += new CreateViewEventHandler(this.StrukturaWniosekCrViewInfo_CreateView);
+            base.InitContext += this.StrukturaWniosekCrViewInfo_InitContext;
+            base.CreateView += this.StrukturaWniosekCrViewInfo_CreateView;
         }
 
         #endregion
