@@ -109,8 +109,8 @@ namespace dorbenor.timetracking.General
         #region Protectedmethod
         protected View ViewCreate(WParams pars)
         {
-            var ioc = TimeTrackingCoreModule.GetInstance(pars.Session);
-            var atask = ioc.AutoTasks.WgSymbol["SHG"];
+            var mtb = TimeTrackingCoreModule.GetInstance(pars.Session);
+            var atask = mtb.AutoTasks.WgSymbol["SHG"];
 
             RowCondition rc = RowCondition.Empty;
 
@@ -123,7 +123,7 @@ namespace dorbenor.timetracking.General
                 rc &= new Soneta.Business.FieldCondition.Contain("Data", pars.Okres);
             }
 
-            return ioc.AutoTasksLog.WgAutoTask[atask][rc].CreateView();
+            return mtb.AutoTasksLog.WgAutoTask[atask][rc].CreateView();
 
         }
 

@@ -64,15 +64,15 @@ namespace dorbenor.timetracking.General
         #region Protectedmethod
         protected View ViewCreate(WParams pars)
         {
-            TimeTrackingCoreModule ioc = TimeTrackingCoreModule.GetInstance(pars.Session);
+            TimeTrackingCoreModule mtb = TimeTrackingCoreModule.GetInstance(pars.Session);
 
             if (pars.Pracownik == null)
             {
-                return ioc.StrukturyWniosek.WgTypStruktury[Enums.TypStruktury.CR].CreateView();
+                return mtb.StrukturyWniosek.WgTypStruktury[Enums.TypStruktury.CR].CreateView();
             }
             else
             {
-                return ioc.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, Enums.TypStruktury.CR].CreateView();
+                return mtb.StrukturyWniosek.WgPracownikTyp[pars.Pracownik, Enums.TypStruktury.CR].CreateView();
             }
         }
 
